@@ -9,16 +9,9 @@ using Newtonsoft.Json;
 using System.Web;
 
 using RepClient.Api;
-using RepCommon.ApiClient;
 using TemplateObjet.API;
 
 using ApiPolaris.Core.Models;
-using ApiPolaris.Supply.Models;
-using ApiPolaris.Product.Models;
-using ApiPolaris.Client.Models;
-using gestionstockApi.GestionStockApi.Models;
-using PlugIns.Cmd.Action.DaemonTests;
-using ApiPolaris.CommonApi.Models;
 
 namespace solsaVex.ClientApi.Core
 {

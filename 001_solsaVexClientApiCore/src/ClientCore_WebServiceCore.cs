@@ -6,11 +6,7 @@ using System.Net.Security;
 using System.Threading;
 using System.Threading.Tasks;
 using WebPush;
-using ApiPolaris.Core.Common;
 using ApiPolaris.Core.Models;
-using RepCommon;
-using RepDaemon.WebService2.WebServiceSession;
-using RepGestionBase;
 
 namespace solsaVex.ClientApi.Core
 {
