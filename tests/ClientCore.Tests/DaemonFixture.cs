@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using solsaVex.ClientApi.Core;
@@ -24,7 +25,27 @@ namespace ClientCoreTests
 			return "http://127.0.0.1:" + port + "/";
 		}
 
-		public static readonly string Url = Start("user=admin", "password=secret");
+		public static readonly string Nf525Folder = MakeNf525Folder();
+
+		public static readonly string Url = Start("user=admin", "password=secret", "db=" + Db, "nf525=" + Nf525Folder, "guid=" + Guid, "queue=3");
+
+		public const string Guid = "3f2c8a51-0d6e-4b7a-9c1e-5a2b7d9e4f10";
+
+		public static string Db
+		{
+			get { return Environment.GetEnvironmentVariable("BACKEND_DB") ?? "Host=localhost;Username=backend;Password=backend;Database=backend"; }
+		}
+
+		static string MakeNf525Folder()
+		{
+			var folder = Path.Combine(Path.GetTempPath(), "nf525-" + System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			foreach(var archive in new[] { "7_2024", "7_2025", "9_2025" })
+				File.WriteAllText(Path.Combine(folder, archive + ".zip"), "archive " + archive);
+			File.WriteAllLines(Path.Combine(folder, "7.log"), new[] { "7 ticket 1 signed", "7 closing 2025" });
+			File.WriteAllLines(Path.Combine(folder, "9.log"), new[] { "9 ticket 1 signed" });
+			return folder;
+		}
 
 		public static ClientCore Client()
 		{
