@@ -13,7 +13,7 @@ insert into entvte (no_entvte, reference, date_vte, no_magasin, caisse, ouvertur
 	(4, 'JV-20260604', '2026-06-04', 12, 1203, false, false, false),
 	(5, 'JV-20260605', '2026-06-05', 12, 1203, true, false, false),
 	(6, 'JV-20991231', '2099-12-31', 12, 1203, true, true, false);
-select setval('entvte_no_entvte_seq', 6);
+alter sequence entvte_no_entvte_seq restart with 7;
 
 insert into especes (no_entvte, no_monnaies, montant) values
 	(1, 1, 850.00), (1, 1, 120.50), (1, 2, 200.00),
@@ -26,3 +26,7 @@ insert into fraiscaisse (no_entvte, no_monnaies, libelle, montant) values
 -- Day 1 counted: a float of 150.00 (1 x 100, 1 x 50) and a deposit of 940.50.
 insert into gestioncaisse (no_entvte, no_monnaies, fondcaisse, remisebanque, fc_b100, fc_b050, rb_b100, rb_b050, rb_b020, rb_pc50) values
 	(1, 1, 150.00, 940.50, 1, 1, 9, 0, 2, 1);
+
+-- Day 1 in dollars: the deposit's total was typed (200.00) without counting the notes.
+insert into gestioncaisse (no_entvte, no_monnaies, fondcaisse, remisebanque) values
+	(1, 2, 0, 200.00);

@@ -2,25 +2,16 @@ using System;
 using System.Windows.Forms;
 using System.Globalization;
 using AvForm;
-using TemplateObjet;
 using LienSGBDM;
-using RepGestionBase;
 using TemplateRecord;
 using RepGestionSQL;
 using System.Diagnostics;
 using logger;
 using System.Data.SqlClient;
 using RepMetier;
-using solsaVex.Outils.simpleAPI;
 using ImpressionDirect;
 using LoadResources;
-using Api.Model.LigneArticle;
-using piu_EditionsSpec;
-using VReport;
-using ManagedReports;
 using System.Dynamic;
-using System.Web.Configuration;
-using Api.Model.DonneeEditionCaisse;
 
 namespace Ventes.GestionVente
 {

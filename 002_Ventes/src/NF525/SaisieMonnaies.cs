@@ -3,14 +3,8 @@ using System.Windows.Forms;
 using Serveur.Consts;
 using LienSGBDM;
 using LienSGBDM.UIs;
-using Serveur.Consts.Ecran;
-using Parametrage;
-using RepCommon.Browse.Filters;
-using Serveur.Data.Tables.Filters;
-using Serveur.Data;
 using System.Data.Common;
 using System.Runtime.CompilerServices;
-using IOLicence;
 using piu_Ventes;
 
 namespace Ventes.NF525
