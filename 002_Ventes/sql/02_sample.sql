@@ -12,12 +12,14 @@ insert into entvte (no_entvte, reference, date_vte, no_magasin, caisse, ouvertur
 	(3, 'JV-20260603', '2026-06-03', 12, 1203, true, true, true),
 	(4, 'JV-20260604', '2026-06-04', 12, 1203, false, false, false),
 	(5, 'JV-20260605', '2026-06-05', 12, 1203, true, false, false),
-	(6, 'JV-20991231', '2099-12-31', 12, 1203, true, true, false);
-alter sequence entvte_no_entvte_seq restart with 7;
+	(6, 'JV-20991231', '2099-12-31', 12, 1203, true, true, false),
+	(7, 'JV-20260606', '2026-06-06', 12, 1203, true, true, false);
+alter sequence entvte_no_entvte_seq restart with 8;
 
 insert into especes (no_entvte, no_monnaies, montant) values
 	(1, 1, 850.00), (1, 1, 120.50), (1, 2, 200.00),
-	(2, 1, 640.00), (2, 2, 75.25);
+	(2, 1, 640.00), (2, 2, 75.25),
+	(7, 1, 720.00);
 
 insert into fraiscaisse (no_entvte, no_monnaies, libelle, montant) values
 	(1, 1, 'Fournitures', 30.00),

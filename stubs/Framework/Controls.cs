@@ -51,6 +51,13 @@ namespace ZalvarenControl
 			base.OnValueChanged(e);
 			DataChanged?.Invoke(this, EventArgs.Empty);
 		}
+
+		/// <summary>A number typed is taken when the focus leaves the box.</summary>
+		protected override void OnLeave(EventArgs e)
+		{
+			ValidateEditText();
+			base.OnLeave(e);
+		}
 	}
 }
 
@@ -128,6 +135,12 @@ namespace AvTextBox
 						_Liste.SelectedItem = choix;
 				DataValidated?.Invoke(this, EventArgs.Empty);
 			}
+		}
+
+		protected override void OnValidated(EventArgs e)
+		{
+			base.OnValidated(e);
+			DataValidated?.Invoke(this, EventArgs.Empty);
 		}
 
 		void Charger()
