@@ -19,8 +19,9 @@ namespace RepMetier
 	}
 
 	/// <summary>
-	/// One row of a table (Reference describes the table): its values by field, and the fields
-	/// changed since it was read. A row built without a record is a new one.
+	/// One row of a table (the reference describes the table, the context is the business object's):
+	/// its values by field, and the fields changed since it was read. A row built without a record is
+	/// a new one.
 	/// </summary>
 	public class TClassTables
 	{
@@ -29,15 +30,11 @@ namespace RepMetier
 
 		public TClassTables(IDataRecord enregistrement, object reference, CMetier.ContexteCMetier contexte)
 		{
-			Reference = reference;
-			Contexte = contexte;
 			Nouveau = enregistrement == null;
 			for(int i = 0; enregistrement != null && i < enregistrement.FieldCount; i++)
 				_Valeurs[enregistrement.GetName(i)] = enregistrement.GetValue(i);
 		}
 
-		public object Reference { get; private set; }
-		public CMetier.ContexteCMetier Contexte { get; private set; }
 		public bool Nouveau { get; set; }
 
 		public object this[string champ]
