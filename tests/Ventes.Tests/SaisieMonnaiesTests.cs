@@ -83,17 +83,27 @@ namespace VentesTests
 			Assert.Equal(2L, saisie.GetGestionCaisse().No_Monnaies);
 			Assert.Equal(200m, saisie.Total);
 			Assert.True(Ctl<VCheckBox>(saisie, "vCheckTotal").Checked);
+			Assert.True(Ctl<SchemaNumericUpDown>(saisie, "vTotal").Enabled);
+			Assert.False(Ctl<VNumericUpDown>(saisie, "vB100").Enabled);
 		}
 
 		[Fact]
 		public void BlindModeStartsFromAnUnsavedEmptyRecord()
 		{
 			Droits(CSTRights.GESCOM_NF525_MODIFONDREMISE);
-			var saisie = Saisie("JV-20260601", false, true);
+			var journee = Journee("JV-20260601");
+			var saisie = new SaisieMonnaies() { Aveugle = true };
+			saisie.SetGestionCaisse(journee, false);
 			Assert.Equal(0m, saisie.Total);
 			Assert.Equal(0, Ctl<VNumericUpDown>(saisie, "vB100").ValueInt);
 			Assert.Equal(1L, saisie.GetGestionCaisse().No_Monnaies);
 			Assert.Equal(0m, saisie.GetGestionCaisse().FondCaisse);
+
+			// The unsaved record has no calculated deposit: ticking the total keeps the typed one.
+			var suite = new SaisieMonnaies();
+			suite.SetGestionCaisse(journee, false);
+			Ctl<VCheckBox>(suite, "vCheckTotal").Checked = true;
+			Assert.Equal(0m, suite.Total);
 		}
 
 		[Fact]

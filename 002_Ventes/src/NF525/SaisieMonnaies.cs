@@ -226,6 +226,7 @@ namespace Ventes.NF525
             _Init = true;
             AFFMonnaie();
             _Init = false;
+            EtatDesCase();
             if (DataValidated != null)
             {
                 DataValidated(sender, e);
@@ -254,7 +255,7 @@ namespace Ventes.NF525
             {
                 vTotal.Value = _GestionCaisse.TotalCalCulFondCaisse.Value;
             }
-            else if (_GestionCaisse != null && !_FondCaisse && !Aveugle)
+            else if (_GestionCaisse.TotalCalCulRemiseBanque != null && !_FondCaisse && !Aveugle)
             {
                 vTotal.Value = _GestionCaisse.TotalCalCulRemiseBanque.Value;
             }
