@@ -99,7 +99,7 @@ namespace VentesTests
 			Assert.Equal(1L, saisie.GetGestionCaisse().No_Monnaies);
 			Assert.Equal(0m, saisie.GetGestionCaisse().FondCaisse);
 
-			// The unsaved record has no calculated deposit: ticking the total keeps the typed one.
+			// The unsaved record has no calculated deposit: ticking the total keeps the one shown.
 			var suite = new SaisieMonnaies();
 			suite.SetGestionCaisse(journee, false);
 			Ctl<VCheckBox>(suite, "vCheckTotal").Checked = true;
