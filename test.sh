@@ -16,10 +16,7 @@ fi
 
 # PostgreSQL on localhost with the sample database of 002_Ventes (setting: BACKEND_DB).
 # Asks the server itself: a server killed before this run leaves a pid file that "status" may take as running.
-for i in 1 2 3 4 5; do
-	pg_isready -q && break
-	pg_ctlcluster 15 main start || sleep 2
-done
+pg_isready -q || pg_ctlcluster 15 main start
 su postgres -c "psql -qtAc \"select 1 from pg_roles where rolname='backend'\"" | grep -q 1 ||
 	su postgres -c "psql -qc \"create role backend login password 'backend'\""
 su postgres -c "dropdb --if-exists backend && createdb -O backend backend"
