@@ -14,13 +14,13 @@ if [ ${#need[@]} -gt 0 ]; then
 	DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
 fi
 
-# PostgreSQL on localhost with the sample database of 002_Ventes (setting: BACKEND_DB).
+# PostgreSQL on localhost with the sample database of Ventes (setting: BACKEND_DB).
 # Asks the server itself: a server killed before this run leaves a pid file that "status" may take as running.
 pg_isready -q || pg_ctlcluster 15 main start
 su postgres -c "psql -qtAc \"select 1 from pg_roles where rolname='backend'\"" | grep -q 1 ||
 	su postgres -c "psql -qc \"create role backend login password 'backend'\""
 su postgres -c "dropdb --if-exists backend && createdb -O backend backend"
-for f in 002_Ventes/sql/*.sql; do
+for f in Ventes/sql/*.sql; do
 	PGPASSWORD=backend psql -q -v ON_ERROR_STOP=1 -h localhost -U backend -d backend -f "$f"
 done
 

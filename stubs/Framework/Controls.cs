@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library and framework controls that 002_Ventes uses: plain
+// Stand-in for the maker's control library and framework controls that Ventes uses: plain
 // WinForms controls with the members the screens call (ZalvarenControl, LienSGBDM.UIs,
 // AvTextBox.AvRechFile, AvForm.VCtrlHotSpot).
 using System;

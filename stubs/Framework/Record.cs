@@ -1,4 +1,4 @@
-// Stand-in for the maker's business-object and record framework that 002_Ventes uses (RepMetier,
+// Stand-in for the maker's business-object and record framework that Ventes uses (RepMetier,
 // TemplateRecord): the called members only, and the record cycle that the screens' overrides imply.
 using System;
 using System.Collections.Generic;

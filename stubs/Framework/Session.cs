@@ -1,4 +1,4 @@
-// Stand-in for the maker's data access, session and resource framework that 002_Ventes uses
+// Stand-in for the maker's data access, session and resource framework that Ventes uses
 // (LienSGBDM, RepGestionSQL, logger, LoadResources, Serveur.Consts, ImpressionDirect): the called
 // members only. The session is set by the host program from its settings; the database is
 // PostgreSQL, reached through the BACKEND_DB setting.

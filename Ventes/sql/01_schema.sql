@@ -1,4 +1,4 @@
--- Schema of the sales days' cash counts (002_Ventes).
+-- Schema of the sales days' cash counts (Ventes).
 
 create table magasin (
 	no_magasin bigint primary key,
