@@ -21,7 +21,6 @@ namespace solsaVex.ClientApi.Core
     /// <exception cref="T:ApiPolaris.RestApi.ApiException">A server side error occurred.</exception>
     public async System.Threading.Tasks.Task<ApiPolaris.Core.Models.BackupInfo> ServiceGetBddCurrentBackupAsync(System.Threading.CancellationToken ct = default(System.Threading.CancellationToken), TemplateObjet.API.RestJsonApiArgs apiArgs = default(TemplateObjet.API.RestJsonApiArgs))
     {
-    var method = "GET";
     // There is no query argument, so the URL is the base address plus this path only.
     var uri = GetCompleteURL("Service/BddCurrentBackup");
     // Authentication runs before the request is built and before _AuthInfo is read below, so the
@@ -31,7 +30,7 @@ namespace solsaVex.ClientApi.Core
 
     var Req = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    Req.Method = method;
+    Req.Method = "GET";
     // These defaults are shared by every call in this class. ReadWriteTimeout copies Timeout so
     // the connect/response wait and each stream read or write use the same limit, in milliseconds.
     Req.KeepAlive = true;
@@ -108,7 +107,6 @@ namespace solsaVex.ClientApi.Core
     /// <exception cref="T:ApiPolaris.RestApi.ApiException">A server side error occurred.</exception>
     public void ServicePostBddMaintenance(ApiPolaris.Core.Models.BddMaintenanceOptions opts, System.Threading.CancellationToken ct = default(System.Threading.CancellationToken), TemplateObjet.API.RestJsonApiArgs apiArgs = default(TemplateObjet.API.RestJsonApiArgs))
     {
-    var method = "POST";
     // The maintenance options are posted as the request body, not in the URL.
     var uri = GetCompleteURL("Service/BddMaintenance");
     if (_AuthRequestInfo != null)
@@ -116,7 +114,7 @@ namespace solsaVex.ClientApi.Core
 
     var Req = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    Req.Method = method;
+    Req.Method = "POST";
     Req.KeepAlive = true;
     Req.Timeout = _DefaultTimeout;
     Req.ReadWriteTimeout = Req.Timeout;
@@ -190,14 +188,13 @@ namespace solsaVex.ClientApi.Core
     /// <exception cref="T:ApiPolaris.RestApi.ApiException">A server side error occurred.</exception>
     public async System.Threading.Tasks.Task ServicePostBddMaintenanceAsync(ApiPolaris.Core.Models.BddMaintenanceOptions opts, System.Threading.CancellationToken ct = default(System.Threading.CancellationToken), TemplateObjet.API.RestJsonApiArgs apiArgs = default(TemplateObjet.API.RestJsonApiArgs))
     {
-    var method = "POST";
     var uri = GetCompleteURL("Service/BddMaintenance");
     if (_AuthRequestInfo != null)
       await AuthenticateAsync(ct).ConfigureAwait(false);
 
     var request = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    request.Method = method;
+    request.Method = "POST";
     request.KeepAlive = true;
     request.Timeout = _DefaultTimeout;
     request.ReadWriteTimeout = request.Timeout;
@@ -273,7 +270,6 @@ namespace solsaVex.ClientApi.Core
     var __args = new QueryArg[2];
     __args[0] = new QueryArg { Name = "nbUsers", Value = nbUsers };
     __args[1] = new QueryArg { Name = "testDuration", Value = testDuration };
-    var method = "GET";
     // The query arguments are appended to the Service/Benchmark path by GetCompleteURL.
     var uri = GetCompleteURL("Service/Benchmark", __args);
     if (_AuthRequestInfo != null)
@@ -281,7 +277,7 @@ namespace solsaVex.ClientApi.Core
 
     var Req = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    Req.Method = method;
+    Req.Method = "GET";
     Req.KeepAlive = true;
     Req.Timeout = _DefaultTimeout;
     Req.ReadWriteTimeout = Req.Timeout;
@@ -349,14 +345,13 @@ namespace solsaVex.ClientApi.Core
     var __args = new QueryArg[2];
     __args[0] = new QueryArg { Name = "nbUsers", Value = nbUsers };
     __args[1] = new QueryArg { Name = "testDuration", Value = testDuration };
-    var method = "GET";
     var uri = GetCompleteURL("Service/Benchmark", __args);
     if (_AuthRequestInfo != null)
       await AuthenticateAsync(ct).ConfigureAwait(false);
 
     var Req = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    Req.Method = method;
+    Req.Method = "GET";
     Req.KeepAlive = true;
     Req.Timeout = _DefaultTimeout;
     Req.ReadWriteTimeout = Req.Timeout;
@@ -422,14 +417,13 @@ namespace solsaVex.ClientApi.Core
     var __args = new QueryArg[2];
     __args[0] = new QueryArg { Name = "sessionId", Value = sessionId };
     __args[1] = new QueryArg { Name = "legacySession", Value = legacySession };
-    var method = "POST";
     var uri = GetCompleteURL("Service/CloseSession", __args);
     if (_AuthRequestInfo != null)
       Authenticate(ct);
 
     var Req = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    Req.Method = method;
+    Req.Method = "POST";
     Req.KeepAlive = true;
     Req.Timeout = _DefaultTimeout;
     Req.ReadWriteTimeout = Req.Timeout;
@@ -501,14 +495,13 @@ namespace solsaVex.ClientApi.Core
     var __args = new QueryArg[2];
     __args[0] = new QueryArg { Name = "sessionId", Value = sessionId };
     __args[1] = new QueryArg { Name = "legacySession", Value = legacySession };
-    var method = "POST";
     var uri = GetCompleteURL("Service/CloseSession", __args);
     if (_AuthRequestInfo != null)
       await AuthenticateAsync(ct).ConfigureAwait(false);
 
     var request = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    request.Method = method;
+    request.Method = "POST";
     request.KeepAlive = true;
     request.Timeout = _DefaultTimeout;
     request.ReadWriteTimeout = request.Timeout;
@@ -574,7 +567,6 @@ namespace solsaVex.ClientApi.Core
     /// <exception cref="T:ApiPolaris.RestApi.ApiException">A server side error occurred.</exception>
     public ApiPolaris.Core.Models.ConnectedUserInfos ServiceGetConnectedUser(System.Threading.CancellationToken ct = default(System.Threading.CancellationToken), TemplateObjet.API.RestJsonApiArgs apiArgs = default(TemplateObjet.API.RestJsonApiArgs))
     {
-    var method = "GET";
     // A plain GET with no arguments; the result is parsed into ConnectedUserInfos.
     var uri = GetCompleteURL("Service/ConnectedUser");
     if (_AuthRequestInfo != null)
@@ -582,7 +574,7 @@ namespace solsaVex.ClientApi.Core
 
     var Req = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    Req.Method = method;
+    Req.Method = "GET";
     Req.KeepAlive = true;
     Req.Timeout = _DefaultTimeout;
     Req.ReadWriteTimeout = Req.Timeout;
@@ -641,14 +633,13 @@ namespace solsaVex.ClientApi.Core
     /// <exception cref="T:ApiPolaris.RestApi.ApiException">A server side error occurred.</exception>
     public async System.Threading.Tasks.Task<ApiPolaris.Core.Models.ConnectedUserInfos> ServiceGetConnectedUserAsync(System.Threading.CancellationToken ct = default(System.Threading.CancellationToken), TemplateObjet.API.RestJsonApiArgs apiArgs = default(TemplateObjet.API.RestJsonApiArgs))
     {
-    var method = "GET";
     var uri = GetCompleteURL("Service/ConnectedUser");
     if (_AuthRequestInfo != null)
       await AuthenticateAsync(ct).ConfigureAwait(false);
 
     var Req = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    Req.Method = method;
+    Req.Method = "GET";
     Req.KeepAlive = true;
     Req.Timeout = _DefaultTimeout;
     Req.ReadWriteTimeout = Req.Timeout;
@@ -714,14 +705,13 @@ namespace solsaVex.ClientApi.Core
     var __args = new QueryArg[2];
     __args[0] = new QueryArg { Name = "modeDebug", Value = modeDebug };
     __args[1] = new QueryArg { Name = "endDate", Value = endDate };
-    var method = "POST";
     var uri = GetCompleteURL("Service/ControlDebug", __args);
     if (_AuthRequestInfo != null)
       Authenticate(ct);
 
     var Req = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    Req.Method = method;
+    Req.Method = "POST";
     Req.KeepAlive = true;
     Req.Timeout = _DefaultTimeout;
     Req.ReadWriteTimeout = Req.Timeout;
@@ -794,14 +784,13 @@ namespace solsaVex.ClientApi.Core
     var __args = new QueryArg[2];
     __args[0] = new QueryArg { Name = "modeDebug", Value = modeDebug };
     __args[1] = new QueryArg { Name = "endDate", Value = endDate };
-    var method = "POST";
     var uri = GetCompleteURL("Service/ControlDebug", __args);
     if (_AuthRequestInfo != null)
       await AuthenticateAsync(ct).ConfigureAwait(false);
 
     var request = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    request.Method = method;
+    request.Method = "POST";
     request.KeepAlive = true;
     request.Timeout = _DefaultTimeout;
     request.ReadWriteTimeout = request.Timeout;
@@ -865,7 +854,6 @@ namespace solsaVex.ClientApi.Core
     /// <exception cref="T:ApiPolaris.RestApi.ApiException">A server side error occurred.</exception>
     public ApiPolaris.Core.Models.DbInfo ServiceGetDbInfos(System.Threading.CancellationToken ct = default(System.Threading.CancellationToken), TemplateObjet.API.RestJsonApiArgs apiArgs = default(TemplateObjet.API.RestJsonApiArgs))
     {
-    var method = "GET";
     // A plain GET with no arguments; the result is parsed into DbInfo.
     var uri = GetCompleteURL("Service/DbInfos");
     if (_AuthRequestInfo != null)
@@ -873,7 +861,7 @@ namespace solsaVex.ClientApi.Core
 
     var Req = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    Req.Method = method;
+    Req.Method = "GET";
     Req.KeepAlive = true;
     Req.Timeout = _DefaultTimeout;
     Req.ReadWriteTimeout = Req.Timeout;
@@ -934,14 +922,13 @@ namespace solsaVex.ClientApi.Core
     /// <exception cref="T:ApiPolaris.RestApi.ApiException">A server side error occurred.</exception>
     public async System.Threading.Tasks.Task<ApiPolaris.Core.Models.DbInfo> ServiceGetDbInfosAsync(System.Threading.CancellationToken ct = default(System.Threading.CancellationToken), TemplateObjet.API.RestJsonApiArgs apiArgs = default(TemplateObjet.API.RestJsonApiArgs))
     {
-    var method = "GET";
     var uri = GetCompleteURL("Service/DbInfos");
     if (_AuthRequestInfo != null)
       await AuthenticateAsync(ct).ConfigureAwait(false);
 
     var Req = System.Net.HttpWebRequest.CreateHttp(uri);
 
-    Req.Method = method;
+    Req.Method = "GET";
     Req.KeepAlive = true;
     Req.Timeout = _DefaultTimeout;
     Req.ReadWriteTimeout = Req.Timeout;
