@@ -154,18 +154,14 @@ namespace solsaVex.ClientApi.Core
                 // The token ct is not passed here. Once authentication is done, the call can end
                 // only through the timeout, a reply or an error.
                 WebResponse webResponse = await request.GetResponseAsync().ConfigureAwait(false);
-                string result;
                 // The as cast yields null if the response is not an HttpWebResponse. Requests
                 // built by CreateHttp return HTTP responses.
                 using (HttpWebResponse response = webResponse as HttpWebResponse)
                 {
                     if (apiArgs != null && apiArgs.XferInfo != null)
                         this.FillTransferInfo(apiArgs.XferInfo, response);
-                    result = await this.HandleHttpResponseStringAsync(response, apiArgs).ConfigureAwait(false);
+                    return await this.HandleHttpResponseStringAsync(response, apiArgs).ConfigureAwait(false);
                 }
-                // The result is stored and returned after the using block, so the response is
-                // disposed before the task completes.
-                return result;
             }
             catch (WebException ex)
             {
@@ -277,14 +273,12 @@ namespace solsaVex.ClientApi.Core
             try
             {
                 WebResponse webResponse = await request.GetResponseAsync().ConfigureAwait(false);
-                bool result;
                 using (HttpWebResponse response = webResponse as HttpWebResponse)
                 {
                     if (apiArgs != null && apiArgs.XferInfo != null)
                         this.FillTransferInfo(apiArgs.XferInfo, response);
-                    result = await this.HandleHttpResponseAsync<bool>(response, apiArgs).ConfigureAwait(false);
+                    return await this.HandleHttpResponseAsync<bool>(response, apiArgs).ConfigureAwait(false);
                 }
-                return result;
             }
             catch (WebException ex)
             {
@@ -387,14 +381,12 @@ namespace solsaVex.ClientApi.Core
             try
             {
                 WebResponse webResponse = await request.GetResponseAsync().ConfigureAwait(false);
-                bool result;
                 using (HttpWebResponse response = webResponse as HttpWebResponse)
                 {
                     if (apiArgs != null && apiArgs.XferInfo != null)
                         this.FillTransferInfo(apiArgs.XferInfo, response);
-                    result = await this.HandleHttpResponseAsync<bool>(response, apiArgs).ConfigureAwait(false);
+                    return await this.HandleHttpResponseAsync<bool>(response, apiArgs).ConfigureAwait(false);
                 }
-                return result;
             }
             catch (WebException ex)
             {
@@ -491,14 +483,12 @@ namespace solsaVex.ClientApi.Core
             try
             {
                 WebResponse webResponse = await request.GetResponseAsync().ConfigureAwait(false);
-                RepDaemon.Replication.Api.Models.RepInfos result;
                 using (HttpWebResponse response = webResponse as HttpWebResponse)
                 {
                     if (apiArgs != null && apiArgs.XferInfo != null)
                         this.FillTransferInfo(apiArgs.XferInfo, response);
-                    result = await this.HandleHttpResponseAsync<RepDaemon.Replication.Api.Models.RepInfos>(response, apiArgs).ConfigureAwait(false);
+                    return await this.HandleHttpResponseAsync<RepDaemon.Replication.Api.Models.RepInfos>(response, apiArgs).ConfigureAwait(false);
                 }
-                return result;
             }
             catch (WebException ex)
             {
